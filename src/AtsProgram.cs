@@ -37,9 +37,9 @@ namespace BlocklyAts {
                 a = b;
                 b = c;
             }
-            // Next excludes its upper bound, so the result falls in [a, b). If a equals b, the
-            // result is a.
-            return a + new System.Random().Next(b - a);
+            // Next excludes its upper bound, so b - a + 1 makes the result fall in [a, b]. If a
+            // equals b, the result is a.
+            return a + new System.Random().Next(b - a + 1);
         }
         private void A_PanelSET() {
             // Each step time builds on the one before. Starting at a total time of 10000, the A
@@ -56,7 +56,7 @@ namespace BlocklyAts {
             A_MAX = 6;
             PanelA = 0;
             PanelA_zikko = true;
-            // The next run starts 4000 to 8999 ms from now. A run lasts 2500 ms, so it always
+            // The next run starts 4000 to 9000 ms from now. A run lasts 2500 ms, so it always
             // finishes before the next one begins.
             NextA = C.Add((object)_c.EData_TotalTime, (object)math_random_int(C.Int((object)4000), C.Int((object)9000)));
         }

@@ -1,0 +1,4 @@
+namespace BlocklyAts {
+    public class FunctionCompanion {
+    }
+}
