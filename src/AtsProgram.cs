@@ -55,6 +55,7 @@ namespace BlocklyAts {
             A = new List<object> { (dynamic)A01T, (dynamic)A02T, (dynamic)A03T, (dynamic)A04T, (dynamic)A05T, (dynamic)A06T };
             A_MAX = 6;
             PanelA = 0;
+            _c.SetPanel(176, 0);
             PanelA_zikko = true;
             // The next run starts 4000 to 9000 ms from now. A run lasts 2500 ms, so it always
             // finishes before the next one begins.
@@ -72,6 +73,7 @@ namespace BlocklyAts {
             B = new List<object> { (dynamic)B01T, (dynamic)B02T, (dynamic)B03T, (dynamic)B04T, (dynamic)B05T, (dynamic)B06T };
             B_MAX = 6;
             PanelB = 0;
+            _c.SetPanel(156, 0);
             PanelB_zikko = true;
             // A B run lasts 2250 ms, which is shorter than the minimum gap of 3500 ms.
             NextB = C.Add((object)_c.EData_TotalTime, (object)math_random_int(C.Int((object)3500), C.Int((object)7000)));

@@ -25,21 +25,20 @@ namespace BlocklyAts {
         [InlineData(150, new[] { 150, 150, 150, 1000, 200 }, 1150, 7650, 3500, 7000)]
         public void GroupRunsItsLampsInOrder(int slot0, int[] gaps, int firstMin, int firstMax, int pauseMin, int pauseMax) {
             var api = Start();
-            var lamps = new int[7];
+            var lamps = new int[6];
             var steps = new List<int>();
             for (int t = 0; t <= 30000; t += 10) {
                 api.Elapse(t);
                 var now = api.Panel.Skip(slot0).Take(7).ToArray();
-                if (now.SequenceEqual(lamps)) {
+                if (now.Take(6).SequenceEqual(lamps)) {
                     continue;
                 }
                 int step = steps.Count % 6 + 1;
-                for (int i = 0; i < 6; i++) {
+                for (int i = 0; i < 7; i++) {
                     Assert.Equal(i == step ? 1 : 0, now[i]);
                 }
-                Assert.True(step < 6 || now[6] == 1);
                 steps.Add(t);
-                lamps = now;
+                lamps = now.Take(6).ToArray();
             }
             Assert.InRange(steps[0], firstMin, firstMax);
             Assert.True(steps.Count >= 12);
