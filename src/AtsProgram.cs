@@ -44,7 +44,7 @@ namespace BlocklyAts {
         private void A_PanelSET() {
             // Each step time builds on the one before. Starting at a total time of 10000, the A
             // steps fall at 10700, 10900, 11100, 11300, 12300 and 12500.
-            NowTimeA = C.Add((object)_c.EData_TotalTime, (object)500);
+            NowTimeA = C.Add(_c.EData_TotalTime, 500);
             A01T = C.Add((dynamic)NowTimeA, 200);
             A02T = C.Add((dynamic)A01T, 200);
             A03T = C.Add((dynamic)A02T, 200);
@@ -59,10 +59,10 @@ namespace BlocklyAts {
             PanelA_zikko = true;
             // The next run starts 4000 to 9000 ms from now. A run lasts 2500 ms, so it always
             // finishes before the next one begins.
-            NextA = C.Add((object)_c.EData_TotalTime, (object)math_random_int(C.Int((object)4000), C.Int((object)9000)));
+            NextA = C.Add(_c.EData_TotalTime, math_random_int(4000, 9000));
         }
         private void B_PanelSET() {
-            NowTimeB = C.Add((object)_c.EData_TotalTime, (object)500);
+            NowTimeB = C.Add(_c.EData_TotalTime, 500);
             B01T = C.Add((dynamic)NowTimeB, 150);
             B02T = C.Add((dynamic)B01T, 150);
             B03T = C.Add((dynamic)B02T, 150);
@@ -76,11 +76,11 @@ namespace BlocklyAts {
             _c.SetPanel(156, 0);
             PanelB_zikko = true;
             // A B run lasts 2250 ms, which is shorter than the minimum gap of 3500 ms.
-            NextB = C.Add((object)_c.EData_TotalTime, (object)math_random_int(C.Int((object)3500), C.Int((object)7000)));
+            NextB = C.Add(_c.EData_TotalTime, math_random_int(3500, 7000));
         }
         private void PanelA2() {
             if ((double)_c.EData_TotalTime >= (dynamic)NextA) {
-                NextA = C.Add((object)_c.EData_TotalTime, (object)100000);
+                NextA = C.Add(_c.EData_TotalTime, 100000);
                 A_PanelSET();
             }
             if ((dynamic)PanelA_zikko == true) {
@@ -90,8 +90,8 @@ namespace BlocklyAts {
                     // Each step turns on the lamp one slot ahead and turns off the current one. At
                     // PanelA = 0, slot 171 comes on and 170 goes off. At PanelA = 5, slot 176
                     // comes on and 175 goes off.
-                    _c.SetPanel(C.Int(C.Add(170, C.Add((dynamic)PanelA, 1))), C.Int((object)1));
-                    _c.SetPanel(C.Int(C.Add(170, (dynamic)PanelA)), C.Int((object)0));
+                    _c.SetPanel(C.Int(C.Add(170, C.Add(PanelA, 1))), 1);
+                    _c.SetPanel(C.Int(C.Add(170, PanelA)), 0);
                     // PanelA starts as a boxed int 0 and later becomes a double. The arithmetic
                     // and the comparison with A_MAX work the same for either type.
                     PanelA = (((dynamic)PanelA).GetType().Name == "Double" ? (dynamic)PanelA : 0d) + 1;
@@ -105,13 +105,13 @@ namespace BlocklyAts {
         }
         private void PanelB2() {
             if ((double)_c.EData_TotalTime >= (dynamic)NextB) {
-                NextB = C.Add((object)_c.EData_TotalTime, (object)100000);
+                NextB = C.Add(_c.EData_TotalTime, 100000);
                 B_PanelSET();
             }
             if ((dynamic)PanelB_zikko == true) {
                 if (_c.EData_TotalTime >= ((dynamic)B)[C.Int(C.Add((dynamic)PanelB, 1)) - 1]) {
-                    _c.SetPanel(C.Int(C.Add(150, C.Add((dynamic)PanelB, 1))), C.Int((object)1));
-                    _c.SetPanel(C.Int(C.Add(150, (dynamic)PanelB)), C.Int((object)0));
+                    _c.SetPanel(C.Int(C.Add(150, C.Add(PanelB, 1))), 1);
+                    _c.SetPanel(C.Int(C.Add(150, PanelB)), 0);
                     // This works the same way as PanelA. The B group uses panel slots 150 to 156.
                     PanelB = (((dynamic)PanelB).GetType().Name == "Double" ? (dynamic)PanelB : 0d) + 1;
                     if ((dynamic)PanelB == (dynamic)B_MAX) {
@@ -135,8 +135,8 @@ namespace BlocklyAts {
         public void Elapse() {
             // The first runs are scheduled from the first Elapse time.
             if ((dynamic)my_1st == true) {
-                NextA = C.Add((object)_c.EData_TotalTime, (object)math_random_int(C.Int((object)1500), C.Int((object)5000)));
-                NextB = C.Add((object)_c.EData_TotalTime, (object)math_random_int(C.Int((object)500), C.Int((object)7000)));
+                NextA = C.Add(_c.EData_TotalTime, math_random_int(1500, 5000));
+                NextB = C.Add(_c.EData_TotalTime, math_random_int(500, 7000));
                 my_1st = false;
             }
             PanelA2();
